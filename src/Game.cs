@@ -1149,7 +1149,7 @@ public class Game : MonoBehaviour
         SendEventGameFinished();
     }
 
-    public void goRestart(bool save)
+    public void goRestart(bool save = true)
     {
         FinishGame(save);
         // Restarts in the same scene; iInit resets the per-run state and opponents.
@@ -1157,7 +1157,7 @@ public class Game : MonoBehaviour
     }
 
 
-    public void goMainMenu(bool save)
+    public void goMainMenu(bool save = true)
     {
         FinishGame(save);
 

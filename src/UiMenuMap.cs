@@ -592,7 +592,7 @@ public class UiMenuMap : MonoBehaviour
         bool _value = !_viewingVideoReward;
         if (_value)
         {
-            if (_buttonReward == 1 && Configuration.Instance.GetTutorialState() == MenuTutorial.eTutorialState.finished)
+            if (_buttonReward == 1 && Configuration.Instance.GetTutorialState() == Configuration.eTutorialState.finished)
             {
                 _value = BxWrapper.Instance.IsRewardedAdAvailableToShow();
             } else

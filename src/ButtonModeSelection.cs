@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonModeSelection : MonoBehaviour
+{
+    public void selectButton(bool selected)
+    {
+    }
+}

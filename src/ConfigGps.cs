@@ -1,0 +1,7 @@
+public class ConfigGps
+{
+    public bool getGPSLoginCanceled()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace InGameItems
+{
+    public class CurvyVariationOverTime : MonoBehaviour
+    {
+        public GameObject Target { set { } }
+
+        public void Reset()
+        {
+        }
+    }
+}

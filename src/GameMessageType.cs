@@ -1,0 +1,12 @@
+namespace classnames.EventNames
+{
+    public enum GameMessageType
+    {
+        checkpoint,
+        initIngame,
+        winrace,
+        winnightrace,
+        finishStoryLevel,
+        endIngame
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GarageBackground : MonoBehaviour
+{
+    public void moveLeft()
+    {
+    }
+}

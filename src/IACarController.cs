@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace InGameItems
+{
+    public class IACarController : MonoBehaviour
+    {
+    }
+}

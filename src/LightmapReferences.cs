@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LightmapReferences : MonoBehaviour
+{
+    public static LightmapReferences Instance { get { throw new System.NotImplementedException(); } }
+}

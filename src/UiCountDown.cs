@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UiCountDown : MonoBehaviour
+{
+    public void setCount(int count)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UiFadeout : MonoBehaviour
+{
+    public void Init()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public enum eBikeCategory
+{
+    initial,
+    bronze,
+    silver,
+    gold
+}

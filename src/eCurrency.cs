@@ -1,0 +1,4 @@
+public enum eCurrency
+{
+    coin1
+}

@@ -1,0 +1,6 @@
+public enum eDriver
+{
+    Alex,
+    Sam,
+    Kim
+}

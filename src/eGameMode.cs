@@ -1,0 +1,6 @@
+public enum eGameMode
+{
+    OneWay,
+    TwoWay,
+    Race
+}

@@ -1,0 +1,8 @@
+public enum eGameState
+{
+    countdown,
+    play,
+    pause,
+    end,
+    showrevive
+}

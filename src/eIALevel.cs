@@ -1,0 +1,7 @@
+public enum eIALevel
+{
+    Easy,
+    Normal,
+    Hard,
+    Extreme
+}

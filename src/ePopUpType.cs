@@ -1,0 +1,5 @@
+public enum ePopUpType
+{
+    Notification,
+    Warning
+}

@@ -1,0 +1,6 @@
+public enum eRaceMode
+{
+    RaceIA,
+    Quickmatch,
+    RaceFBChallenge
+}

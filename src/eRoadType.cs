@@ -1,0 +1,8 @@
+public enum eRoadType
+{
+    bosque,
+    campo,
+    canyon,
+    ciudad,
+    tokio
+}

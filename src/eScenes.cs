@@ -1,0 +1,6 @@
+public enum eScenes
+{
+    SceneInit,
+    SceneMenu,
+    SceneInGame
+}

@@ -1,0 +1,7 @@
+public enum eStoreId
+{
+    RemoveAds,
+    MultiplicadorCoins,
+    StarterPack1,
+    StarterPack2
+}

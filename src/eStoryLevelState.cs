@@ -1,0 +1,6 @@
+public enum eStoryLevelState
+{
+    disabled,
+    available,
+    finished
+}

@@ -1,0 +1,7 @@
+public enum eWeather
+{
+    cleared,
+    fog,
+    snow,
+    storm
+}
