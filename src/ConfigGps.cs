@@ -1,7 +1,9 @@
+using UnityEngine;
+
 public class ConfigGps
 {
     public bool getGPSLoginCanceled()
     {
-        throw new System.NotImplementedException();
+        return PlayerPrefs.GetInt("gps_login_canceled", 0) == 1;
     }
 }

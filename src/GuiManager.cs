@@ -1,48 +1,118 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
+/// <summary>
+/// The stack of screens, each instantiated from the prefab Gui/name under this object, which lives
+/// across scenes; the last one added is the front screen.
+/// </summary>
 public class GuiManager : MonoBehaviour
 {
-    public static GuiManager Instance { get { throw new System.NotImplementedException(); } }
-    public bool WaitForIngameLoaded { get { throw new System.NotImplementedException(); } }
-    public string FirstGui { set { } }
-    public bool FromIngame { get { throw new System.NotImplementedException(); } set { } }
+    private static GuiManager _instance;
+
+    private readonly List<GameObject> _guis = new List<GameObject>();
+    private string _firstGui = "UiMotoSelection";
+    private bool _waitForIngameLoaded;
+
+    public static GuiManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                GameObject go = new GameObject("GuiManager");
+                DontDestroyOnLoad(go);
+                _instance = go.AddComponent<GuiManager>();
+            }
+            return _instance;
+        }
+    }
+
+    public bool WaitForIngameLoaded { get { return _waitForIngameLoaded; } }
+
+    public string FirstGui { set { _firstGui = value; } }
+
+    public bool FromIngame { get; set; }
+
+    void Awake()
+    {
+        SceneManager.sceneLoaded += OnSceneLoaded;
+    }
+
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+    }
+
+    /// <summary>
+    /// The menu opens on the first screen once its scene is up.
+    /// </summary>
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        _waitForIngameLoaded = false;
+        if (scene.name == eScenes.SceneMenu.ToString())
+        {
+            Time.timeScale = 1f;
+            ChangeGui(_firstGui);
+        }
+    }
 
     public GameObject ChangeGui(string gui)
     {
-        throw new System.NotImplementedException();
+        DestroyAllGui();
+        return AddGui(gui);
     }
 
     public GameObject AddGui(string gui)
     {
-        throw new System.NotImplementedException();
+        GameObject screen = Instantiate(Resources.Load<GameObject>("Gui/" + gui));
+        screen.transform.SetParent(transform, false);
+        screen.SetActive(true);
+        _guis.Add(screen);
+        return screen;
     }
 
     public void DestroyGui(string gui)
     {
+        GameObject screen = _guis.FindLast(g => g.name == gui);
+        if (screen != null)
+            DestroyGui(screen);
     }
 
     public void DestroyGui(GameObject gui)
     {
+        _guis.Remove(gui);
+        Destroy(gui);
     }
 
     public void DestroyAllGui()
     {
+        foreach (GameObject gui in _guis)
+            Destroy(gui);
+        _guis.Clear();
     }
 
     public void SetTimeScale(bool active)
     {
+        Time.timeScale = active ? 1f : 0f;
     }
 
     public void LoadScene(eScenes scene)
     {
+        _waitForIngameLoaded = scene == eScenes.SceneInGame;
+        SceneManager.LoadSceneAsync(scene.ToString());
     }
 
+    /// <summary>
+    /// A new player starts on the play screen; after the demo race, on bike selection.
+    /// </summary>
     public void SetSelections()
     {
+        _firstGui = Configuration.Instance.GameMode.GetDemoRaceFinished() ? "UiMotoSelection" : "UiPlay";
     }
 
     public bool getIsFrontGui(GameObject gui)
     {
-        throw new System.NotImplementedException();
+        return _guis.Count > 0 && _guis[_guis.Count - 1] == gui;
     }
 }

@@ -10,7 +10,11 @@ public static class Play
     /// <summary>A fresh start, then the commands; returns what the game printed.</summary>
     public static string Run(params string[] commands)
     {
-        return Capture(() => { GameStart.Setup(); Then(commands); });
+        return Capture(() =>
+        {
+            GameStart.Setup();
+            foreach (string command in commands) GameStart.Command(command);
+        });
     }
 
     /// <summary>More commands on the running game; returns what the game printed meanwhile.</summary>
@@ -32,6 +36,8 @@ public static class Play
         {
             Console.SetOut(console);
         }
+        // A script's exception is logged as Unity does; in a test it is a failure.
+        Assert.DoesNotContain("Exception: ", output.ToString());
         return output.ToString();
     }
 }

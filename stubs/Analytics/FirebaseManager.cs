@@ -1,12 +1,13 @@
-// Stand-in for the Firebase SDK wrapper: initialization and access to analytics.
+// Stand-in for the Firebase SDK wrapper: ready at once, gives the analytics handler.
 using System;
 
 public class FirebaseManager
 {
-    public static FirebaseManager Instance { get { throw new System.NotImplementedException(); } }
-    public FirebaseAnalyticsHandler Analytics { get { throw new System.NotImplementedException(); } }
+    public static FirebaseManager Instance { get; } = new FirebaseManager();
+    public FirebaseAnalyticsHandler Analytics { get; } = new FirebaseAnalyticsHandler();
 
     public void Init(Action onReady)
     {
+        onReady();
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the publisher's analytics SDK: level and button events.
+// Stand-in for the publisher's analytics SDK: logs level and button events, one line each.
+using UnityEngine;
+
 public class JPAnalyticsController
 {
-    public static JPAnalyticsController Instance { get { throw new System.NotImplementedException(); } }
+    public static JPAnalyticsController Instance { get; } = new JPAnalyticsController();
 
     public void Init()
     {
@@ -9,17 +11,21 @@ public class JPAnalyticsController
 
     public void LevelStart(string level)
     {
+        Debug.Log("Analytics: LevelStart " + level);
     }
 
     public void LevelComplete(string level)
     {
+        Debug.Log("Analytics: LevelComplete " + level);
     }
 
     public void LevelDie(string level)
     {
+        Debug.Log("Analytics: LevelDie " + level);
     }
 
     public void ButtonPress(string button)
     {
+        Debug.Log("Analytics: ButtonPress " + button);
     }
 }

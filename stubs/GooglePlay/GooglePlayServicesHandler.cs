@@ -13,4 +13,8 @@ public class GooglePlayServicesHandler
     public void Login(LoginDelegate callback)
     {
     }
+
+    public void ReportScore(int score)
+    {
+    }
 }

@@ -16,4 +16,8 @@ public class MyStore
     public void GiveCoins(int amount, eCurrency currency = eCurrency.coin1)
     {
     }
+
+    public void Buy(eStoreId id, System.Action<bool> callback)
+    {
+    }
 }

@@ -59,6 +59,7 @@ namespace UnityEngine
             foreach (GameObject go in _objects.ToList())
                 if (go.InScene && go.transform._parent == null && !go._dontDestroy) DestroyNow(go, true);
             Build(_scenes[name]);
+            SceneManagement.SceneManager.Loaded(name);
         }
 
         static GameObject Build(Func<GameObject> build)
@@ -260,9 +261,22 @@ namespace UnityEngine
             }
             if (m == null) return false;
             object[] pass = m.GetParameters().Length == 0 ? null : args;
-            object result = m.Invoke(c, pass);
-            if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
+            try
+            {
+                object result = m.Invoke(c, pass);
+                if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
+            }
+            catch (TargetInvocationException e)
+            {
+                LogException(e.InnerException);
+            }
             return true;
+        }
+
+        /// <summary>As Unity does, a script's exception is logged and the frame goes on.</summary>
+        public static void LogException(Exception e)
+        {
+            Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
         }
 
         public static void Broadcast(string method, params object[] args)
@@ -288,7 +302,16 @@ namespace UnityEngine
         static void Step(Coroutine c)
         {
             c._frame = FrameCount;
-            if (!c._routine.MoveNext())
+            bool more = false;
+            try
+            {
+                more = c._routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                LogException(e);
+            }
+            if (!more)
             {
                 _coroutines.Remove(c);
                 return;

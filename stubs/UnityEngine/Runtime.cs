@@ -174,12 +174,34 @@ namespace UnityEngine
 
     namespace SceneManagement
     {
+        public struct Scene
+        {
+            public string name { get; internal set; }
+        }
+
+        public enum LoadSceneMode
+        {
+            Single
+        }
+
         public static class SceneManager
         {
+            public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
             public static AsyncOperation LoadSceneAsync(string sceneName)
             {
                 return Host.LoadSceneAsync(sceneName);
             }
+
+            internal static void Loaded(string name)
+            {
+                if (sceneLoaded != null) sceneLoaded(new Scene { name = name }, LoadSceneMode.Single);
+            }
         }
+    }
+
+    namespace Events
+    {
+        public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     }
 }
