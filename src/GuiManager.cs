@@ -104,11 +104,13 @@ public class GuiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A new player starts on the play screen; after the demo race, on bike selection.
+    /// The menu opens on the challenges when a challenge was the mode last chosen, else on bike
+    /// selection.
     /// </summary>
     public void SetSelections()
     {
-        _firstGui = Configuration.Instance.GameMode.GetDemoRaceFinished() ? "UiMotoSelection" : "UiPlay";
+        SGameMode mode = Configuration.Instance.GameMode.GetGameMode();
+        _firstGui = mode.Game == eGameMode.Race && mode.Race == eRaceMode.RaceFBChallenge ? "UiChallenge" : "UiMotoSelection";
     }
 
     public bool getIsFrontGui(GameObject gui)

@@ -2,6 +2,9 @@ using UnityEngine;
 
 namespace InGameItems
 {
+    /// <summary>
+    /// Marks a traffic car; IACarSpawner makes it and moves it by its Rigidbody.
+    /// </summary>
     public class IACarController : MonoBehaviour
     {
     }

@@ -2,11 +2,21 @@ using UnityEngine;
 
 namespace InGameItems
 {
+    /// <summary>
+    /// The road under the bikes. Without road pieces in this program it only keeps what Game
+    /// gives it.
+    /// </summary>
     public class RoadSpawner : MonoBehaviour
     {
-        public GameObject PlayerBike { set { } }
-        public GameObject IARaceBike { set { } }
-        public bool RaceMode { set { } }
+        private GameObject _playerBike;
+        private GameObject _iaRaceBike;
+        private bool _raceMode;
+
+        public GameObject PlayerBike { set { _playerBike = value; } }
+
+        public GameObject IARaceBike { set { _iaRaceBike = value; } }
+
+        public bool RaceMode { set { _raceMode = value; } }
 
         public void Init()
         {

@@ -1,12 +1,20 @@
+/// <summary>
+/// A run's result split by what earned it; ScoresManager gives one for the score and one for the
+/// coins.
+/// </summary>
 public class ScoreValues
 {
-    public int Total { get { throw new System.NotImplementedException(); } }
-    public int StoryLevelReward { get { throw new System.NotImplementedException(); } }
-    public int WinRace { get { throw new System.NotImplementedException(); } }
-    public int Checkpoints { get { throw new System.NotImplementedException(); } }
-    public int Distance { get { throw new System.NotImplementedException(); } }
-    public int BadDirectionSeconds { get { throw new System.NotImplementedException(); } }
-    public int HighSpeedSeconds { get { throw new System.NotImplementedException(); } }
-    public int Overtakes { get { throw new System.NotImplementedException(); } }
-    public int Weather { get { throw new System.NotImplementedException(); } }
+    public int Total
+    {
+        get { return StoryLevelReward + WinRace + Checkpoints + Distance + BadDirectionSeconds + HighSpeedSeconds + Overtakes + Weather; }
+    }
+
+    public int StoryLevelReward { get; internal set; }
+    public int WinRace { get; internal set; }
+    public int Checkpoints { get; internal set; }
+    public int Distance { get; internal set; }
+    public int BadDirectionSeconds { get; internal set; }
+    public int HighSpeedSeconds { get; internal set; }
+    public int Overtakes { get; internal set; }
+    public int Weather { get; internal set; }
 }

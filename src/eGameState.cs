@@ -1,5 +1,6 @@
 public enum eGameState
 {
+    none,
     countdown,
     play,
     pause,

@@ -1,5 +1,5 @@
 // Stand-in for a challenge record of the challenges web service.
 public class ChallengeData
 {
-    public ChallengePlayer Player1 { get { throw new System.NotImplementedException(); } }
+    public ChallengePlayer Player1 { get; } = new ChallengePlayer();
 }

@@ -1,5 +1,5 @@
 // Stand-in for the ids of a challenge player of the challenges web service.
 public class PlayerIdCollection
 {
-    public string FacebookId { get { throw new System.NotImplementedException(); } }
+    public string FacebookId { get; }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the BxLib cross-promotion SDK: decides which splash (interstitial, cross-promotion, both or none) the start screen shows.
+// Stand-in for the BxLib cross-promotion SDK: the start screen's splash is None when ads are removed, else the mode set here.
 namespace BxLib.CrossPromotion
 {
     public class CrossPromotionManager
@@ -11,12 +11,15 @@ namespace BxLib.CrossPromotion
             BothAds
         }
 
-        public static CrossPromotionManager Instance { get { throw new System.NotImplementedException(); } }
-        public bool deactivateBubbleCP { set { } }
+        public static CrossPromotionManager Instance { get; } = new CrossPromotionManager();
+        public bool deactivateBubbleCP { get; set; }
+
+        /// <summary>The splash shown while ads are on; a test may set another.</summary>
+        public Modes SplashMode = Modes.None;
 
         public Modes CrossPromotionSplashMode(bool adsRemoved)
         {
-            throw new System.NotImplementedException();
+            return adsRemoved ? Modes.None : SplashMode;
         }
     }
 }

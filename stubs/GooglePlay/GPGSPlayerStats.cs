@@ -1,14 +1,15 @@
-// Stand-in for Google Play Games Services player stats (spender segment).
+// Stand-in for Google Play Games Services player stats: the player is a non-spender.
 using System;
 
 public class GPGSPlayerStats
 {
     public ePlayerStatType GetPlayerStatType()
     {
-        throw new System.NotImplementedException();
+        return ePlayerStatType.nonSpenders;
     }
 
     public void GetPlayerStatType(Action<ePlayerStatType> callback)
     {
+        callback(ePlayerStatType.nonSpenders);
     }
 }

@@ -1,20 +1,38 @@
-// Stand-in for the Google Play Games Services wrapper: sign-in, achievements/leaderboards and player stats.
+// Stand-in for the Google Play Games Services wrapper: the local player signs in, reported scores are kept in memory.
+using System.Collections.Generic;
+using UnityEngine;
+
 public class GooglePlayServicesHandler
 {
-    public static GooglePlayServicesHandler Instance { get { throw new System.NotImplementedException(); } }
-    public bool Logued { get { throw new System.NotImplementedException(); } }
-    public GPGSAchievements Achievements { get { throw new System.NotImplementedException(); } }
-    public GPGSPlayerStats PlayerStats { get { throw new System.NotImplementedException(); } }
+    public static GooglePlayServicesHandler Instance { get; } = new GooglePlayServicesHandler();
+    public bool Logued { get; private set; }
+    public GPGSAchievements Achievements { get; }
+    public GPGSPlayerStats PlayerStats { get; } = new GPGSPlayerStats();
+
+    /// <summary>Set by a test to make sign-in fail.</summary>
+    public bool SignInFails;
+
+    private readonly List<int> _scores = new List<int>();
+
+    private GooglePlayServicesHandler()
+    {
+        Achievements = new GPGSAchievements(_scores);
+    }
 
     public void Init()
     {
+        Debug.Log("Google Play: initialized");
     }
 
     public void Login(LoginDelegate callback)
     {
+        Logued = !SignInFails;
+        Debug.Log(Logued ? "Google Play: signed in" : "Google Play: sign-in failed");
+        callback(Logued);
     }
 
     public void ReportScore(int score)
     {
+        _scores.Add(score);
     }
 }

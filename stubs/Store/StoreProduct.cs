@@ -1,8 +1,17 @@
-// Stand-in for a product of the in-app store (billing).
+// Stand-in for a product of the in-app store (billing): bought only once a test marked it so.
+using UnityEngine;
+
 public class StoreProduct
 {
+    private readonly eStoreId _id;
+
+    public StoreProduct(eStoreId id)
+    {
+        _id = id;
+    }
+
     public bool IsBought()
     {
-        throw new System.NotImplementedException();
+        return PlayerPrefs.GetInt("bought_" + _id, 0) == 1;
     }
 }

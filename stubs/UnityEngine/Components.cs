@@ -34,17 +34,22 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
 
-        public bool isPlaying { get; private set; }
+        public bool loop { get; set; }
+
+        /// <summary>A blank clip is 0 s long: only a looping source keeps playing.</summary>
+        public bool isPlaying { get { return _playing && loop; } }
+
+        private bool _playing;
 
         public void Play()
         {
-            isPlaying = true;
+            _playing = true;
             Debug.Log("AudioSource " + name + " plays " + (clip != null ? clip.name : "nothing"));
         }
 
         public void Pause()
         {
-            isPlaying = false;
+            _playing = false;
         }
     }
 

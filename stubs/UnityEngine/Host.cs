@@ -385,13 +385,13 @@ namespace UnityEngine
             return prefab;
         }
 
-        /// <summary>The game's MonoBehaviour of that name, if it has one.</summary>
+        /// <summary>The game's MonoBehaviour of that name, if it has one (asset names ignore case).</summary>
         public static Type ScriptType(string name)
         {
             return AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a != typeof(Host).Assembly)
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
-                .FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+                .FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase) && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
         }
 
         static IEnumerable<FieldInfo> SerializedFields(Type type)
