@@ -23,7 +23,7 @@ public static class Play
         return Capture(() => { foreach (string command in commands) GameStart.Command(command); });
     }
 
-    static string Capture(Action run)
+    public static string Capture(Action run)
     {
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
