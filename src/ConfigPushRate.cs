@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Asks for a rating every third game at most once a session.
+/// Asks for a rating from the second game on, once a session.
 /// </summary>
 public class ConfigPushRate
 {
@@ -12,8 +12,7 @@ public class ConfigPushRate
 
     public bool getCanShowRate()
     {
-        int games = PlayerPrefs.GetInt("rate_games", 0);
-        return games > 0 && games % 3 == 0 && PlayerPrefs.GetInt("rated_session", 0) != Configuration.Instance.GetSessions();
+        return PlayerPrefs.GetInt("rate_games", 0) >= 2 && PlayerPrefs.GetInt("rated_session", 0) != Configuration.Instance.GetSessions();
     }
 
     public void setRatedInSession(bool rated)
