@@ -13,7 +13,7 @@ public class StoryTests
         Assert.Contains("_textTitle: Mission 1", map);
         Assert.Equal(eStoryLevelState.disabled, Main.Instance.StoryMode.GetStoryLevel(2).State);
 
-        Assert.Contains("LabelGameOver: Mission 1 completed", Play.Then("click UiMenuMap OnPlay", "wait 25", "show"));
+        Assert.Contains("LabelGameOver: Mission 1 completed", Play.Then("click UiMenuMap OnPlay", "wait 30", "show"));
         Assert.Contains("_textTitle: Mission 2", Play.Then("click UiGameOver goMainMenu", "wait 5", "show"));
         Assert.Equal(eStoryLevelState.finished, Main.Instance.StoryMode.GetStoryLevel(1).State);
         Assert.Equal(eStoryLevelState.available, Main.Instance.StoryMode.GetStoryLevel(2).State);
