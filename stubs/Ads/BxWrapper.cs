@@ -1,10 +1,17 @@
-// Stand-in for the BxLib ads and remote-config wrapper: interstitials close at once, rewarded ads are watched, remote values are the defaults.
+// Stand-in for the BxLib ads and remote-config wrapper: interstitials close at once, rewarded ads are watched, remote values are the defaults; a test may set a value or a failed rewarded ad.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class BxWrapper
 {
     public static BxWrapper Instance { get; } = new BxWrapper();
+
+    /// <summary>Remote int values a test sets; any other key answers its default.</summary>
+    public readonly Dictionary<string, int> IntProperties = new Dictionary<string, int>();
+
+    /// <summary>Set by a test to make the rewarded ad fail.</summary>
+    public bool RewardedAdFails;
 
     public void Init()
     {
@@ -29,7 +36,7 @@ public class BxWrapper
 
     public int GetIntProperty(string key, int defaultValue)
     {
-        return defaultValue;
+        return IntProperties.TryGetValue(key, out int value) ? value : defaultValue;
     }
 
     public bool IsRewardedAdAvailableToShow()
@@ -39,7 +46,7 @@ public class BxWrapper
 
     public void ShowRewardedAd(string placement, Action<bool> onClosed)
     {
-        Debug.Log("Rewarded ad shown: " + placement);
-        onClosed(true);
+        Debug.Log((RewardedAdFails ? "Rewarded ad failed: " : "Rewarded ad shown: ") + placement);
+        onClosed(!RewardedAdFails);
     }
 }

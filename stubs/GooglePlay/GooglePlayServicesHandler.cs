@@ -19,8 +19,11 @@ public class GooglePlayServicesHandler
         Achievements = new GPGSAchievements(_scores);
     }
 
+    /// <summary>A fresh start: not signed in, no score reported yet.</summary>
     public void Init()
     {
+        Logued = false;
+        _scores.Clear();
         Debug.Log("Google Play: initialized");
     }
 
@@ -34,5 +37,6 @@ public class GooglePlayServicesHandler
     public void ReportScore(int score)
     {
         _scores.Add(score);
+        Debug.Log("Google Play: score " + score + " reported");
     }
 }
