@@ -7,10 +7,11 @@ public class GameOverTests
     static readonly string[] Crash = { "wait 6", "collide CarController IACarController", "wait 3", "click Game setGameState end" };
 
     /// <summary>The demo, then an endless run to its game-over screen.</summary>
-    static string EndlessGameOver()
+    static string EndlessGameOver(eStoreId? bought = null)
     {
-        Play.Run("wait 5", Map, "wait 1", "click UiMenuMap OnPlay", "wait 4", "collide CarController IACarController", "wait 4", Map, "wait 1", "click UiMenuMap OnPlay");
-        return Play.Then(Crash) + Play.Then("wait 3");
+        Play.Run("wait 5", Map, "wait 1", "click UiMenuMap OnPlay", "wait 4", "collide CarController IACarController", "wait 4", Map, "wait 1");
+        if (bought != null) MyStore.Instance.SetBoughtForTest(bought.Value);
+        return Play.Then("click UiMenuMap OnPlay") + Play.Then(Crash) + Play.Then("wait 3");
     }
 
     static bool Shown(string field)
@@ -33,6 +34,17 @@ public class GameOverTests
         Assert.Contains("Rewarded ad shown: DoubleReward", Play.Then("click UiGameOver goDoubleReward"));
         Assert.Equal(2 * coins, PlayerPrefs.GetInt("coins", 0));
         Assert.False(Shown("_btnDoubleReward"));
+        Assert.Contains("LabelMoney: " + 2 * coins, Play.Then("wait 3", "show"));
+    }
+
+    [Fact]
+    public void ABoughtCoinMultiplierDoublesTheCoinsGivenAndCounted()
+    {
+        string end = EndlessGameOver(eStoreId.MultiplicadorCoins);
+        int coins = ScoresManager.Instance.Coins.Total;
+        Assert.True(coins > 0);
+        Assert.Contains("Store: +" + 2 * coins + " coins", end);
+        Assert.False(Shown("_btnMultiplicadorCoins"));
         Assert.Contains("LabelMoney: " + 2 * coins, Play.Then("wait 3", "show"));
     }
 

@@ -39,7 +39,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
@@ -105,8 +104,7 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        English,
-        Spanish
+        English
     }
 
     public static class Debug
