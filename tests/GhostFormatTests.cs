@@ -51,4 +51,18 @@ public class GhostFormatTests
         Assert.Equal("45.680 1,0,1 12.35,0.00,2.35,12.35,12.35,30.50,1.24 -1.23,0.00,2.35,-1.23,-1.23,30.50,1.24",
             RoundTrip<GhostBikeSerializer_SimpleFormat>(0f));
     }
+
+    [Fact]
+    public void AWonRaceIsSavedAsAGhostFileWithItsTrafficSeed()
+    {
+        EndlessTests.AfterDemo("click UiMenuMap OnRaceIASelected");
+        GameStart.Set(Main.Instance.GhostBikeManager, "_saveGhostFile", true);
+        string saved = Play.Then("click UiMenuMap OnPlay", "wait 65").Split('\n').Single(l => l.StartsWith("Ghost saved"));
+        string path = saved.Substring(saved.IndexOf(": ") + 2).Trim();
+        GhostBike ghost = Main.Instance.GhostBikeManager.GetComponent<GhostBikeSerializer_JSon>().Deserialize(System.IO.File.ReadAllText(path));
+        System.IO.File.Delete(path);
+        Assert.Equal(Object.FindObjectOfType<InGameItems.IACarSpawner>().TrafficSeed, ghost.TrafficSeed);
+        Assert.Equal(Game.Instance.getFinishRaceTime(), ghost.Time, 0.01f);
+        Assert.True(ghost.States.Count > 100);
+    }
 }
