@@ -96,11 +96,9 @@ public class GhostBikeSerializer_LSon : GhostBikeSerializerAbstract
 
 
           Color c = ghost.Color;
-          // "f0" rounds each colour channel in the 0 to 1 range to a whole number, so 0.6 writes
-          // as "1" and 0.4 as "0".
-          submessagepaint ["r"] = c.r.ToString ("f0");
-          submessagepaint["g"] = c.g .ToString("f0");
-          submessagepaint["b"] = c.b.ToString("f0");
+          submessagepaint ["r"] = c.r.ToString ("f2");
+          submessagepaint["g"] = c.g .ToString("f2");
+          submessagepaint["b"] = c.b.ToString("f2");
           // Encapsulate wraps the nested paint text so it can sit inside the outer message as one
           // value.
           msg ["paint"] = (QuasarixSON.Encapsulate(QuasarixSON.Serialize(submessagepaint)));

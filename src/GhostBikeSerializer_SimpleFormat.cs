@@ -83,10 +83,9 @@ public class GhostBikeSerializer_SimpleFormat : GhostBikeSerializerAbstract
             datos += _separador + "0" ;
 
         Color c = ghost.Color;
-        // "f0" rounds each channel to 0 or 1, so intermediate colours are lost.
-        datos += _separador + (c.r.ToString ("f0"));
-        datos += _separador + (c.g .ToString("f0"));
-        datos += _separador + (c.b.ToString("f0"));
+        datos += _separador + (c.r.ToString ("f2"));
+        datos += _separador + (c.g .ToString("f2"));
+        datos += _separador + (c.b.ToString("f2"));
 
 
 

@@ -328,15 +328,14 @@ public class InitGame : MonoBehaviour
                         stillInTest = false;
                   }
                   PlayerPrefs.SetInt("segment_id_checked", 1);
+                  // Stores the remote id, so the event goes out again only when that id changes.
+                  PlayerPrefs.SetString("last_experiment_id", segmentId);
 
                   if (!stillInTest)
                         segmentId = "default_old";
 
                   FirebaseManager.Instance.Analytics.SendEvent("SegmentId_" + segmentId);
                   if (Main.Instance.DebugTools) Debug.Log("SendEvent Segment ID " + segmentId);
-                  // Stores the value sent, possibly "default_old", so when it differs from the
-                  // remote id the event is sent again on later starts.
-                  PlayerPrefs.SetString("last_experiment_id", segmentId);
             }
       }
 }

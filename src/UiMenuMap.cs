@@ -265,7 +265,8 @@ public class UiMenuMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Title is a language id, description literal text; races are always shown as "1 VS 1".
+    /// Title is a language id, description literal text; a quickmatch shows its opponent count, e.g. "1 VS 3",
+    /// the other races "1 VS 1".
     /// </summary>
     private void SetTitle(eGameMode GameMode, eRaceMode racemode)
     {
@@ -291,7 +292,7 @@ public class UiMenuMap : MonoBehaviour
                         break;
                     case eRaceMode.Quickmatch:
                         _mode = "txtMultiplayer";
-                        _title = "1 VS 1";
+                        _title = "1 VS " + Configuration.Instance.GameMode.GetQuickmatchOpponentNumber();
                         break;
                     case eRaceMode.RaceFBChallenge:
                         _mode = "txtMultiplayer";
@@ -358,6 +359,7 @@ public class UiMenuMap : MonoBehaviour
         Main.Instance.StoryMode.SetLevel(nlevel);
         StoryModeLevel _level = Main.Instance.StoryMode.GetStoryLevel(nlevel);
 
+        Configuration.Instance.GameMode.SetStoryMode(true);
         Configuration.Instance.GameMode.setGameMode(_level.GameMode);
 
         if (_level.GameMode == eGameMode.Race)
@@ -432,8 +434,7 @@ public class UiMenuMap : MonoBehaviour
 
         _Panel_Configurations.LoadOptions();
 
-        // Title is always the one-way text here, even when TwoWay is configured.
-        SetTitle(eGameMode.OneWay, eRaceMode.RaceIA);
+        SetTitle(Configuration.Instance.GameMode.GetGameMode().Game, eRaceMode.RaceIA);
         _ButtonPlay.SetActive(true);
 
         SetButtons(eActiveMode.endless, _FirstActiveMode.Active);

@@ -39,16 +39,16 @@ public class GhostFormatTests
     }
 
     [Fact]
-    public void LSonRoundsToTwoDecimalsAndPaintToWholeNumbers()
+    public void LSonRoundsToTwoDecimalsAndKeepsPaint()
     {
-        Assert.Equal("45.680 1,0,1 12.35,0.00,2.35,12.35,12.35,30.50,1.24 -1.23,0.00,2.35,-1.23,-1.23,30.50,1.24",
+        Assert.Equal("45.680 0.6,0.4,1 12.35,0.00,2.35,12.35,12.35,30.50,1.24 -1.23,0.00,2.35,-1.23,-1.23,30.50,1.24",
             RoundTrip<GhostBikeSerializer_LSon>(0f));
     }
 
     [Fact]
-    public void SimpleFormatRoundsToTwoDecimalsAndPaintToWholeNumbers()
+    public void SimpleFormatRoundsToTwoDecimalsAndKeepsPaint()
     {
-        Assert.Equal("45.680 1,0,1 12.35,0.00,2.35,12.35,12.35,30.50,1.24 -1.23,0.00,2.35,-1.23,-1.23,30.50,1.24",
+        Assert.Equal("45.680 0.6,0.4,1 12.35,0.00,2.35,12.35,12.35,30.50,1.24 -1.23,0.00,2.35,-1.23,-1.23,30.50,1.24",
             RoundTrip<GhostBikeSerializer_SimpleFormat>(0f));
     }
 

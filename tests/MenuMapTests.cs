@@ -24,6 +24,7 @@ public class MenuMapTests
         Assert.Null(Object.FindObjectOfType<UiMenumap_blockmodes>());
         string chosen = Play.Then("click UiMenuMap OnMultiplayerSelected", "show");
         Assert.Contains("_textTitle: Multiplayer", chosen);
+        Assert.Contains("_textDesc: 1 VS 3", chosen);
         Assert.True(Selected("_ButtonMultiplayer"));
         Assert.False(Selected("_ButtonEndless") || Selected("_ButtonRaceIA") || Selected("_ButtonStoryMode"));
         Assert.Equal(eRaceMode.Quickmatch, Configuration.Instance.GameMode.GetGameMode().Race);

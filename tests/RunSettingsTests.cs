@@ -21,7 +21,7 @@ public class RunSettingsTests
         Assert.Contains("_IaLevels_Coins: 100", shown);
         Assert.Equal(0, PlayerPrefs.GetInt("menumap_endless_twoway", 1));
 
-        Play.Then("click GuiManager ChangeGui UiMenuMap", "wait 1");
+        Assert.Contains("_textDesc: Two way", Play.Then("click GuiManager ChangeGui UiMenuMap", "wait 1", "show"));
         Assert.True(Shown("_IaLevels_Normal") && Shown("_weather_Snow") && Shown("_Night") && Shown("_EndlessType_TwoWay"));
 
         Play.Then("click UiMenuMap OnPlay", "wait 3");

@@ -51,6 +51,16 @@ public class StartUpTests
     }
 
     [Fact]
+    public void APlayerMovedOutOfTheTestIsReportedOnceAsDefaultOld()
+    {
+        Play.Run();
+        PlayerPrefs.SetInt("tutorial_state", (int)Configuration.eTutorialState.finished);
+        Assert.Contains("Firebase: SegmentId_default_old", Play.Then("wait 5"));
+        InitGame init = new GameObject("InitGame").AddComponent<InitGame>();
+        Assert.DoesNotContain("SegmentId", Play.Capture(init.CheckSegmentID));
+    }
+
+    [Fact]
     public void ASecondMainDestroysItself()
     {
         Play.Run("wait 5");

@@ -19,4 +19,11 @@ public class StoryTests
         Assert.Equal(eStoryLevelState.available, Main.Instance.StoryMode.GetStoryLevel(2).State);
         Assert.Contains("_progress: 12 %", Play.Then("click UiMenuMap OnBack", "show"));
     }
+
+    [Fact]
+    public void ALevelPickedFromTheEndlessAreaStartsThatStoryLevel()
+    {
+        EndlessTests.AfterDemo("click UiMenuMap_LevelButton OnPress", "click UiMenuMap OnPlay", "wait 3");
+        Assert.True(Game.Instance.GameModeConfig.StoryMode);
+    }
 }
