@@ -3,7 +3,8 @@ using UnityEngine;
 namespace InGameItems
 {
     /// <summary>
-    /// Varies the road's curve over time around the target; Reset starts the variation again.
+    /// Keeps what the road's curve is varied with: the target and the time since Reset. The road
+    /// is not drawn in this program, so the curve itself is not part of it.
     /// </summary>
     public class CurvyVariationOverTime : MonoBehaviour
     {

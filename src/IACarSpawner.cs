@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using classnames.EventNames;
 using UnityEngine;
 
 namespace InGameItems
@@ -7,7 +8,8 @@ namespace InGameItems
     /// Traffic: cars placed ahead of the player from TrafficSeed (the same seed gives the same
     /// traffic), in lanes 0..2 going +z slower than the player and, in TwoWay, in the oncoming
     /// lanes -1 and -2 going -z. Cars far behind are removed; each car the player passes while
-    /// playing is an overtake.
+    /// playing is an overtake. Each checkpoint adds Game.CheckpointIACarsIncrement riders: cars
+    /// that, once far behind, are placed ahead again, for the rest of the run.
     /// </summary>
     public class IACarSpawner : MonoBehaviour
     {
@@ -21,6 +23,8 @@ namespace InGameItems
         private float _nextZ;
         private readonly List<GameObject> _cars = new List<GameObject>();
         private readonly List<GameObject> _passed = new List<GameObject>();
+        private readonly List<GameObject> _riders = new List<GameObject>();
+        private int _ridersCount;
 
         public int TrafficSeed { get; set; }
 
@@ -32,11 +36,28 @@ namespace InGameItems
             }
             _cars.Clear();
             _passed.Clear();
+            _riders.Clear();
+            _ridersCount = 0;
 
             _player = player;
             _twoWay = gameMode == eGameMode.TwoWay;
             _random = new System.Random(TrafficSeed);
             _nextZ = player.transform.position.z + _behindDistance;
+        }
+
+        void Awake()
+        {
+            GameMessenger.AddListener(GameMessageType.checkpoint, onCheckpoint);
+        }
+
+        void OnDestroy()
+        {
+            GameMessenger.RemoveListener(GameMessageType.checkpoint, onCheckpoint);
+        }
+
+        void onCheckpoint()
+        {
+            _ridersCount += Game.Instance.CheckpointIACarsIncrement;
         }
 
         public void SetPlayer(CarController player)
@@ -84,7 +105,13 @@ namespace InGameItems
                         ScoresManager.Instance.AddOvertake();
                     }
                 }
-                if (z < playerZ - _behindDistance)
+                if (z < playerZ - _behindDistance && (_riders.Contains(car) || _riders.Count < _ridersCount))
+                {
+                    if (!_riders.Contains(car)) _riders.Add(car);
+                    _passed.Remove(car);
+                    car.transform.position = new Vector3(car.transform.position.x, 0f, playerZ + _aheadDistance);
+                }
+                else if (z < playerZ - _behindDistance)
                 {
                     Remove(car);
                 }
@@ -113,6 +140,7 @@ namespace InGameItems
         {
             _cars.Remove(car);
             _passed.Remove(car);
+            _riders.Remove(car);
             Destroy(car);
         }
     }

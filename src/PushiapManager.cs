@@ -8,10 +8,6 @@ public class PushiapManager
 {
     private static PushiapManager _instance;
 
-    public PushiapManager()
-    {
-    }
-
     public static PushiapManager Instance
     {
         get

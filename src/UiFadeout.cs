@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The fade from black when a run starts.
+/// Keeps whether the fade from black that starts a run is on (Init). The screen is not drawn in
+/// this program, so the fade itself is not part of it.
 /// </summary>
 public class UiFadeout : MonoBehaviour
 {

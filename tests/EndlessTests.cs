@@ -1,3 +1,4 @@
+using System.Linq;
 using InGameItems;
 using UnityEngine;
 using Xunit;
@@ -64,6 +65,24 @@ public class EndlessTests
 
         Play.Then("wait 14");
         Assert.Equal(2375f, Game.Checkpoint.Position.z);
+    }
+
+    /// <summary>Cars ahead of the player 4 s after the first checkpoint, with that many cars added there.</summary>
+    static int TrafficAfterTheFirstCheckpoint(int increment)
+    {
+        Play.Run("wait 5", OpenMap, "wait 1", "click UiMenuMap OnPlay");
+        Until(eGameState.play);
+        GameStart.Set(Game, "_checkpointIACarsIncrement", increment);
+        Play.Then("wait 16");
+        Assert.Equal(1, ScoresManager.Instance.Checkpoints);
+        float z = Game.getPlayerBike().transform.position.z;
+        return Object.FindObjectsOfType<IACarController>().Count(c => c.transform.position.z > z);
+    }
+
+    [Fact]
+    public void ACheckpointAddsItsIncrementOfCarsToTheTrafficAhead()
+    {
+        Assert.Equal(TrafficAfterTheFirstCheckpoint(0) + 2, TrafficAfterTheFirstCheckpoint(2));
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 // Stand-in for Unity's built-in components; they hold state only (no rendering, sound or physics).
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -72,17 +71,13 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        /// <summary>Triggers set and states played, in order; no clip exists, so each state ends at once.</summary>
-        public readonly List<string> Calls = new List<string>();
-
+        /// <summary>No clip exists, so a trigger or a state played does nothing and each state ends at once.</summary>
         public void SetTrigger(string name)
         {
-            Calls.Add(name);
         }
 
         public void Play(string stateName)
         {
-            Calls.Add(stateName);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

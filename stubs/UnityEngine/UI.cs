@@ -34,11 +34,8 @@ namespace UnityEngine.UI.Extensions
 
 public class ScrollRectEnsureVisible : MonoBehaviour
 {
-    /// <summary>The item the view was last centred on.</summary>
-    public RectTransform CenteredItem { get; private set; }
-
+    /// <summary>Nothing is drawn, so centring the view on an item does nothing.</summary>
     public void CenterOnItem(RectTransform target)
     {
-        CenteredItem = target;
     }
 }
