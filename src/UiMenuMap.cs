@@ -265,8 +265,7 @@ public class UiMenuMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Title is a language id, description literal text; a quickmatch shows its opponent count, e.g. "1 VS 3",
-    /// the other races "1 VS 1".
+    /// Title is a language id, description literal text; races show "1 VS 1", a quickmatch "1 VS n" opponents.
     /// </summary>
     private void SetTitle(eGameMode GameMode, eRaceMode racemode)
     {
