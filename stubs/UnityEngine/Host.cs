@@ -441,7 +441,7 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Child(GameObject parent, string name)
+        public static GameObject Child(GameObject parent, string name)
         {
             GameObject child = new GameObject(name);
             child.transform.SetParent(parent.transform, false);
