@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using BWS.Util;
 
@@ -30,11 +31,11 @@ public class GhostBikeSerializer_JSon : GhostBikeSerializerAbstract
         // Field names must match those written by Serialize; a missing or non-numeric value makes
         // int.Parse or float.Parse throw.
         JSONNode n = JSON.Parse (filedata);
-        ghost.Time = float  .Parse(n["time"].Value);
+        ghost.Time = float  .Parse(n["time"].Value, CultureInfo.InvariantCulture);
         ghost.Bike =  (eBike)int.Parse(n["bike"].Value);
         ghost.Category = (eBikeCategory) int.Parse (n["category"].Value);
         JSONNode paint = n ["paint"];
-        ghost.Color = new Color (float.Parse (paint["r"].Value),float.Parse (paint["g"].Value), float.Parse (paint["b"].Value));
+        ghost.Color = new Color (float.Parse (paint["r"].Value, CultureInfo.InvariantCulture),float.Parse (paint["g"].Value, CultureInfo.InvariantCulture), float.Parse (paint["b"].Value, CultureInfo.InvariantCulture));
         ghost.Driver = (eDriver)int.Parse(n["driver"].Value);
         ghost.Country = (string)(n["country"].Value);
         ghost.PlayerName = (string)(n["playername"].Value);

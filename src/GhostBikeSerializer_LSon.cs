@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -31,13 +32,13 @@ public class GhostBikeSerializer_LSon : GhostBikeSerializerAbstract
 
           msg = QuasarixSON.Parse (filedata);
          
-          ghost.Time = float.Parse (msg ["time"]);
+          ghost.Time = float.Parse (msg ["time"], CultureInfo.InvariantCulture);
           ghost.Bike = (eBike)int.Parse(msg["bike"]);
           ghost.Category = (eBikeCategory)int.Parse(msg["category"]);
 
           // The paint value is itself a serialized key/value string and is parsed a second time.
           Dictionary<string, string> msgpaint = QuasarixSON.Parse(msg["paint"]);
-          ghost.Color = new Color (float.Parse(msgpaint["r"]),float.Parse(msgpaint["g"]),float.Parse(msgpaint["b"]));
+          ghost.Color = new Color (float.Parse(msgpaint["r"], CultureInfo.InvariantCulture),float.Parse(msgpaint["g"], CultureInfo.InvariantCulture),float.Parse(msgpaint["b"], CultureInfo.InvariantCulture));
           ghost.Driver = (eDriver)int.Parse(msg["driver"]);
           ghost.Country = msg["country"];
           ghost.PlayerName = msg["playername"];
@@ -57,10 +58,10 @@ public class GhostBikeSerializer_LSon : GhostBikeSerializerAbstract
               sGhostState state = new sGhostState ();
               // Values are plain decimals here, unlike the JSON format, so no 0.01 scaling; Y is
               // always zero.
-              state.position = new Vector3 ((float.Parse(submessage["px"])), 0f, (float.Parse (submessage["pz"])));
-              state.rotation = new Vector3(0f, 0f, (float.Parse(submessage["rz"])));
-              state.velocity = new Vector3 ((float.Parse(submessage["vx"])), 0f, (float.Parse (submessage["vz"])));
-              state.time = float.Parse (submessage["t"]);
+              state.position = new Vector3 ((float.Parse(submessage["px"], CultureInfo.InvariantCulture)), 0f, (float.Parse (submessage["pz"], CultureInfo.InvariantCulture)));
+              state.rotation = new Vector3(0f, 0f, (float.Parse(submessage["rz"], CultureInfo.InvariantCulture)));
+              state.velocity = new Vector3 ((float.Parse(submessage["vx"], CultureInfo.InvariantCulture)), 0f, (float.Parse (submessage["vz"], CultureInfo.InvariantCulture)));
+              state.time = float.Parse (submessage["t"], CultureInfo.InvariantCulture);
               ghost.States.Add(state);
           }
 
@@ -78,9 +79,8 @@ public class GhostBikeSerializer_LSon : GhostBikeSerializerAbstract
           Dictionary<string, string> submessage = new Dictionary<string, string>();
           Dictionary<string, string> submessagepaint = new  Dictionary<string, string>();
 
-          // "f2" keeps two decimals, so 12.345 writes as "12.35"; the text also follows the
-          // current culture's number format.
-          msg ["time"] = ghost.Time.ToString("f2");
+          // "f2" keeps two decimals, so 12.345 writes as "12.35", with a '.' whatever the culture.
+          msg ["time"] = ghost.Time.ToString("f2", CultureInfo.InvariantCulture);
           msg ["country"] = ghost.Country;
           msg ["playername"] = ghost.PlayerName;
           msg ["bike"] = ((int)(ghost.Bike)).ToString();
@@ -96,9 +96,9 @@ public class GhostBikeSerializer_LSon : GhostBikeSerializerAbstract
 
 
           Color c = ghost.Color;
-          submessagepaint ["r"] = c.r.ToString ("f2");
-          submessagepaint["g"] = c.g .ToString("f2");
-          submessagepaint["b"] = c.b.ToString("f2");
+          submessagepaint ["r"] = c.r.ToString ("f2", CultureInfo.InvariantCulture);
+          submessagepaint["g"] = c.g .ToString("f2", CultureInfo.InvariantCulture);
+          submessagepaint["b"] = c.b.ToString("f2", CultureInfo.InvariantCulture);
           // Encapsulate wraps the nested paint text so it can sit inside the outer message as one
           // value.
           msg ["paint"] = (QuasarixSON.Encapsulate(QuasarixSON.Serialize(submessagepaint)));
@@ -108,12 +108,12 @@ public class GhostBikeSerializer_LSon : GhostBikeSerializerAbstract
         
           for (int i = 0; i < ghost.States.Count; i++)
           {
-              submessage["px"] = ghost.States[i].position.x.ToString("f2");
-              submessage["pz"] = ghost.States[i].position.z.ToString("f2");
-              submessage["rz"] = ghost.States[i].rotation.z.ToString("f2");
-              submessage["vx"] = ghost.States[i].velocity.x.ToString("f2");
-              submessage["vz"] = ghost.States[i].velocity.z.ToString("f2");
-              submessage["t"] = ghost.States[i].time.ToString("f2");
+              submessage["px"] = ghost.States[i].position.x.ToString("f2", CultureInfo.InvariantCulture);
+              submessage["pz"] = ghost.States[i].position.z.ToString("f2", CultureInfo.InvariantCulture);
+              submessage["rz"] = ghost.States[i].rotation.z.ToString("f2", CultureInfo.InvariantCulture);
+              submessage["vx"] = ghost.States[i].velocity.x.ToString("f2", CultureInfo.InvariantCulture);
+              submessage["vz"] = ghost.States[i].velocity.z.ToString("f2", CultureInfo.InvariantCulture);
+              submessage["t"] = ghost.States[i].time.ToString("f2", CultureInfo.InvariantCulture);
               list.Add(QuasarixSON.Serialize(submessage));
           }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -31,7 +32,7 @@ public class GhostBikeSerializer_SimpleFormat : GhostBikeSerializerAbstract
 
         string[] subdata = data[0].Split(_separador); 
         int indice = 0;
-        ghost.Time = float.Parse(subdata[indice++]);
+        ghost.Time = float.Parse(subdata[indice++], CultureInfo.InvariantCulture);
         ghost.Bike = (eBike)int.Parse(subdata[indice++]);
         ghost.Category = (eBikeCategory) int.Parse (subdata[indice++]);
         ghost.Driver = (eDriver)int.Parse(subdata[indice++]);
@@ -44,7 +45,7 @@ public class GhostBikeSerializer_SimpleFormat : GhostBikeSerializerAbstract
         ghost.Weather = (eWeather) int.Parse (subdata[indice++]);
         ghost.Night = int.Parse (subdata [indice++]) == 1;
         // Colour comes last in the header, after Night, unlike the other formats' key lookups.
-        ghost.Color = new Color (float.Parse(subdata [indice++]),float.Parse(subdata [indice++]), float.Parse(subdata [indice++]));
+        ghost.Color = new Color (float.Parse(subdata [indice++], CultureInfo.InvariantCulture),float.Parse(subdata [indice++], CultureInfo.InvariantCulture), float.Parse(subdata [indice++], CultureInfo.InvariantCulture));
 
         if (_debug)
             Debug.Log ("bike: " + ghost.Bike + "  driver:" + ghost.Driver + " PlayerName " + ghost.PlayerName);
@@ -55,10 +56,10 @@ public class GhostBikeSerializer_SimpleFormat : GhostBikeSerializerAbstract
             indice = 0;
             subdata = data[i].Split(_separador); 
             sGhostState state = new sGhostState ();
-            state.position = new Vector3 ((float.Parse(subdata[indice++])), 0f, (float.Parse (subdata [indice++])));
-            state.rotation = new Vector3(0f, 0f, (float.Parse(subdata[indice++])));
-            state.velocity = new Vector3 ((float.Parse(subdata[indice++])), 0f, (float.Parse (subdata[indice++])));
-            state.time = float.Parse (subdata[indice++]);
+            state.position = new Vector3 ((float.Parse(subdata[indice++], CultureInfo.InvariantCulture)), 0f, (float.Parse (subdata [indice++], CultureInfo.InvariantCulture)));
+            state.rotation = new Vector3(0f, 0f, (float.Parse(subdata[indice++], CultureInfo.InvariantCulture)));
+            state.velocity = new Vector3 ((float.Parse(subdata[indice++], CultureInfo.InvariantCulture)), 0f, (float.Parse (subdata[indice++], CultureInfo.InvariantCulture)));
+            state.time = float.Parse (subdata[indice++], CultureInfo.InvariantCulture);
             ghost.States.Add(state);
         }
 
@@ -68,7 +69,7 @@ public class GhostBikeSerializer_SimpleFormat : GhostBikeSerializerAbstract
     public override string Serialize(GhostBike ghost)
     {
         string datos = string.Empty;
-        datos += ghost.Time.ToString("f2");
+        datos += ghost.Time.ToString("f2", CultureInfo.InvariantCulture);
         datos += _separador + ((int)(ghost.Bike)).ToString();
         datos += _separador + ((int)ghost.Category).ToString();
         datos += _separador + ((int)(ghost.Driver)).ToString();
@@ -83,9 +84,9 @@ public class GhostBikeSerializer_SimpleFormat : GhostBikeSerializerAbstract
             datos += _separador + "0" ;
 
         Color c = ghost.Color;
-        datos += _separador + (c.r.ToString ("f2"));
-        datos += _separador + (c.g .ToString("f2"));
-        datos += _separador + (c.b.ToString("f2"));
+        datos += _separador + (c.r.ToString ("f2", CultureInfo.InvariantCulture));
+        datos += _separador + (c.g .ToString("f2", CultureInfo.InvariantCulture));
+        datos += _separador + (c.b.ToString("f2", CultureInfo.InvariantCulture));
 
 
 
@@ -94,12 +95,12 @@ public class GhostBikeSerializer_SimpleFormat : GhostBikeSerializerAbstract
         {
             // '#' comes before each state, never after, so the string has no trailing separator.
             datos += _separadorLinea;
-            datos += ghost.States[i].position.x.ToString("f2");
-            datos += _separador + ghost.States[i].position.z.ToString("f2");
-            datos += _separador + ghost.States[i].rotation.z.ToString("f2");
-            datos += _separador + ghost.States[i].velocity.x.ToString("f2");
-            datos += _separador + ghost.States[i].velocity.z.ToString("f2");
-            datos += _separador + ghost.States[i].time.ToString("f2");
+            datos += ghost.States[i].position.x.ToString("f2", CultureInfo.InvariantCulture);
+            datos += _separador + ghost.States[i].position.z.ToString("f2", CultureInfo.InvariantCulture);
+            datos += _separador + ghost.States[i].rotation.z.ToString("f2", CultureInfo.InvariantCulture);
+            datos += _separador + ghost.States[i].velocity.x.ToString("f2", CultureInfo.InvariantCulture);
+            datos += _separador + ghost.States[i].velocity.z.ToString("f2", CultureInfo.InvariantCulture);
+            datos += _separador + ghost.States[i].time.ToString("f2", CultureInfo.InvariantCulture);
         }
         return datos;
     }

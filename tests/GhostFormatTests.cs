@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -24,7 +25,13 @@ public class GhostFormatTests
         Assert.Equal(version, format.GetMatchVersion());
         Assert.Empty(format.Deserialize(format.Serialize(Ghost())).States);
 
-        GhostBike back = format.Deserialize(format.Serialize(Ghost(12.345f, -1.234f)));
+        // The same text is written and read on a device whose decimal separator is a comma.
+        string text = format.Serialize(Ghost(12.345f, -1.234f));
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Assert.Equal(text, format.Serialize(Ghost(12.345f, -1.234f)));
+        GhostBike back = format.Deserialize(text);
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal((eBike.KawasakiZx10, eBikeCategory.silver, eDriver.Kim, "Ana", "ES", 77, eWeather.snow, true),
             (back.Bike, back.Category, back.Driver, back.PlayerName, back.Country, back.TrafficSeed, back.Weather, back.Night));
         return back.Time.ToString("F3") + " " + back.Color.r + "," + back.Color.g + "," + back.Color.b + string.Concat(back.States.Select(s =>

@@ -109,6 +109,7 @@ namespace UnityEngine.UI.Extensions
         private IEnumerator animAndChangeGui(string _targetGui)
         {
             _animator.Play("exit");
+            yield return null;
             float _time = _animator.GetCurrentAnimatorStateInfo(0).length/2;
             while (_time > 0)
             {
